@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AchievementsLoadButton : MonoBehaviour {
+
+	public void OnMouseUp () {
+		Application.LoadLevel("achievements");
+	}
+}

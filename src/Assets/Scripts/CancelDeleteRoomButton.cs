@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CancelDeleteRoomButton : PopupDismisser {
+
+	public void OnMouseUp() {
+		BuilderGlobals.currentlyDeletingRoom = -1;
+		callSetPopup(false, "delete");
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CloseSharePopup : PopupDismisser {
+
+	public void OnMouseUp() {
+		callSetPopup(false, "share");
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LoadUnlockSceneButton : MonoBehaviour {
+	public void OnEnable() {
+		
+	}
+	
+	public void OnMouseUp () {
+	}
+}

@@ -1,0 +1,103 @@
+using UnityEngine;
+
+public class AchievementIncrement : Achievement
+{
+	public float currentCompletion;
+	public float targetCompletion;
+
+	public AchievementIncrement(string achievementID, string androidID, string achievementName, string description, float targetCompletion) : base(achievementID, androidID, achievementName, description)
+	{
+		this.targetCompletion = targetCompletion;
+	}
+
+	public float getCompletionPercentage()
+	{
+		return this.currentCompletion / this.targetCompletion;
+	}
+
+	public override bool isComplete()
+	{
+		return this.currentCompletion >= this.targetCompletion;
+	}
+
+	public override void incrementProgress(float increment)
+	{
+		this.currentCompletion += increment;
+		if (this.currentCompletion > this.targetCompletion)
+		{
+			this.currentCompletion = this.targetCompletion;
+		}
+	}
+
+	public override void load()
+	{
+		this.currentCompletion = PersistentStorage.loadData(this.achievementKey(), 0f);
+		this.notified = PersistentStorage.loadData(this.achievementKey() + "_notified", "no");
+	}
+
+	public override void loadFromExternal(float progress)
+	{
+		if (this.getCompletionPercentage() < 1f && progress >= this.getCompletionPercentage())
+		{
+			PersistentStorage.saveData(this.achievementKey(), progress);
+		}
+	}
+
+	public override void save(bool sendToExternal)
+	{
+		PersistentStorage.saveData(this.achievementKey(), this.currentCompletion);
+		bool flag = false;
+		if (this.notified == "no" && this.isComplete())
+		{
+			flag = true;
+		}
+		if (sendToExternal)
+		{
+			if (Application.platform == RuntimePlatform.Android)
+			{
+				if (this.targetCompletion > 10000f)
+				{
+					if (this.isComplete())
+					{
+						GooglePlayManager.instance.reportAchievement(this.androidID);
+					}
+				}
+				else
+				{
+					GPAchievement achievement = GooglePlayManager.instance.GetAchievement(this.androidID);
+					if (achievement != null)
+					{
+						int num = achievement.currentSteps;
+						if (num < 0)
+						{
+							num = 0;
+						}
+						int incrementAmount = (int)this.currentCompletion - num;
+						GooglePlayManager.instance.IncrementAchievementById(achievement.id, incrementAmount);
+					}
+				}
+				if (flag)
+				{
+					GooglePlayManager.instance.revealAchievement(this.androidID);
+				}
+			}
+			else if (Application.platform == RuntimePlatform.IPhonePlayer)
+			{
+				GameCenterManager.submitAchievement(this.getCompletionPercentage() * 100f, this.achievementID, flag);
+			}
+		}
+	}
+
+	public override void reset()
+	{
+		PersistentStorage.saveData(this.achievementKey(), 0f);
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			return;
+		}
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			return;
+		}
+	}
+}

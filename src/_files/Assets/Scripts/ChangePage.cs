@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ChangePage : MonoBehaviour
+{
+	public int pageIncrement = 1;
+
+	public static event pageChangeHandler incrementPage;
+
+	public delegate void pageChangeHandler(int increment);
+
+	public void OnMouseUp()
+	{
+		if (ChangePage.incrementPage != null)
+		{
+			ChangePage.incrementPage(this.pageIncrement);
+		}
+	}
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class Chest : MonoBehaviour
+{
+	public Sprite invulnerableSprite;
+	public Sprite vulnerableSprite;
+	public float regenerationSeconds = 1f;
+	public AudioClip lockedSound;
+	public AudioClip unlockedSound;
+	private bool invulnerable = true;
+	private float timePressed;
+
+	public void OnMouseDown()
+	{
+		if (Globals.levelStatus == "in_progress")
+		{
+			this.setInvulnerable(false);
+			this.timePressed = Time.time;
+		}
+	}
+
+	public void Update()
+	{
+		if (!this.invulnerable && Time.time - this.timePressed > this.regenerationSeconds)
+		{
+			this.setInvulnerable(true);
+			AudioSource.PlayClipAtPoint(this.lockedSound, base.gameObject.transform.position);
+		}
+	}
+
+	private void setInvulnerable(bool invulnerable)
+	{
+		if (invulnerable == this.invulnerable)
+		{
+			return;
+		}
+		this.invulnerable = invulnerable;
+		Destructible destructible = (Destructible)base.GetComponent("Destructible");
+		destructible.setInvulnerable(invulnerable);
+		SpriteRenderer component = base.GetComponent<SpriteRenderer>();
+		if (invulnerable)
+		{
+			component.sprite = this.invulnerableSprite;
+		}
+		else
+		{
+			component.sprite = this.vulnerableSprite;
+		}
+		if (invulnerable)
+		{
+			AudioSource.PlayClipAtPoint(this.lockedSound, base.gameObject.transform.position);
+		}
+		else
+		{
+			AudioSource.PlayClipAtPoint(this.unlockedSound, base.gameObject.transform.position);
+		}
+	}
+}

@@ -1,0 +1,102 @@
+using System.Collections;
+using SimpleJSON;
+using UnityEngine;
+
+public class InHouseGames : PaginationSetup
+{
+	public GUITexture adImage;
+	public GameObject downloadButton;
+	public GUIText adTitle;
+
+	private void OnEnable()
+	{
+		Pagination.pageChanged += new Pagination.pageChangeNotificationHandler(this.handleAdChange);
+	}
+
+	private void OnDisable()
+	{
+		Pagination.pageChanged -= new Pagination.pageChangeNotificationHandler(this.handleAdChange);
+	}
+
+	private void Start()
+	{
+		this.getAds();
+	}
+
+	public void getAds()
+	{
+		string text = "web";
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			text = "android";
+		}
+		else if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			text = "ios";
+		}
+		WWW www = new WWW(string.Concat(new string[]
+		{
+			InHouseGamesConfig.getBaseURL(),
+			"/api/game_ads?game_key=",
+			InHouseGamesConfig.gameKey,
+			"&platform=",
+			text
+		}));
+		base.StartCoroutine(this.WaitForAds(www));
+	}
+
+	public IEnumerator WaitForAds(WWW www)
+	{
+		yield return www;
+		if (string.IsNullOrEmpty(www.error))
+		{
+			JSONNode json = JSON.Parse(www.text);
+			GameObject[] adObjects = new GameObject[json.Count];
+			int maxID = 0;
+			for (int i = 0; i < json.Count; i++)
+			{
+				GameObject adObject = new GameObject();
+				WSGameAdData gameAdData = adObject.AddComponent<WSGameAdData>();
+				gameAdData.setup(json[i]["name"], json[i]["game_url"], json[i]["image_url"], json[i]["callback_url"]);
+				adObjects[i] = adObject;
+				int tempID = 0;
+				int.TryParse(json[i]["id"], out tempID);
+				if (tempID != 0 && tempID > maxID)
+				{
+					maxID = tempID;
+				}
+			}
+			PersistentStorage.saveData("max_ad_viewed", maxID);
+			this.setThisPaginationContent(adObjects);
+			yield break;
+		}
+		Debug.Log(www.error);
+		yield break;
+	}
+
+	private void handleAdChange(int page, GameObject currentElement)
+	{
+		WSGameAdData component = currentElement.GetComponent<WSGameAdData>();
+		if (component != null)
+		{
+			ActionLoadGameURL component2 = this.downloadButton.GetComponent<ActionLoadGameURL>();
+			component2.url = component.getDownloadURL();
+			component2.callbackURL = component.getCallbackURL();
+			ActionLoadGameURL component3 = this.adImage.GetComponent<ActionLoadGameURL>();
+			component3.url = component.getDownloadURL();
+			component3.callbackURL = component.getCallbackURL();
+			this.adTitle.text = component.getTitle();
+			WWW request = new WWW(component.getImageURL());
+			base.StartCoroutine(this.setAdImage(request));
+		}
+	}
+
+	public IEnumerator setAdImage(WWW request)
+	{
+		yield return request;
+		Texture2D downloadedTexture = new Texture2D(512, 512, TextureFormat.ARGB32, false);
+		request.LoadImageIntoTexture(downloadedTexture);
+		this.adImage.texture = downloadedTexture;
+		yield break;
+	}
+}

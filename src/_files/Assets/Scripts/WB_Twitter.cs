@@ -1,0 +1,84 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class WB_Twitter : MonoBehaviour
+{
+	private int sharedRoomID = -1;
+	private string title = string.Empty;
+	public const string TWITTER = "twitter";
+	public static event connectingNotificationCloseHandler notifyOfConnectionAndClose;
+
+	public delegate void connectingNotificationCloseHandler(string text);
+
+	private void OnEnable()
+	{
+		ShareConnector.notifyExternalSharer += new ShareConnector.externalShareHandler(continueSharing);
+	}
+
+	private void OnDisable()
+	{
+		ShareConnector.notifyExternalSharer -= new ShareConnector.externalShareHandler(continueSharing);
+	}
+
+	public void continueSharing(string service, int sharedRoomID, string title)
+	{
+		if (service == "twitter")
+		{
+			this.sharedRoomID = sharedRoomID;
+			this.title = title;
+			if (Application.platform == RuntimePlatform.IPhonePlayer)
+			{
+				base.StartCoroutine("iOSTwitterPost");
+			}
+			else
+			{
+				this.postToTwitter(sharedRoomID, title);
+			}
+		}
+	}
+
+	private void continueToPost()
+	{
+		this.postToTwitter(this.sharedRoomID, this.title);
+	}
+
+	private void postToTwitter(int sharedRoomID, string title)
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			base.StartCoroutine("androidTwitterPost");
+		}
+	}
+
+	public IEnumerator androidTwitterPost()
+	{
+		WWW www = new WWW("http://game-host.example/room_img/" + this.sharedRoomID + "_full.png");
+		yield return www;
+		Texture2D roomImg = www.texture;
+		this.title = this.title.ToUpper();
+		string linkCaption = "I created a room in Winkel Ball that you should check out!";
+		if (Globals.levelType != "built")
+		{
+			linkCaption = "This room in Winkel Ball is great, you should play it too!";
+		}
+		AndroidSocialGate.StartShareIntent("Post to Twitter", linkCaption + " http://game-host.example/room/" + this.sharedRoomID, roomImg, "twi");
+		WB_Twitter.notifyOfConnectionAndClose("Ready to Post");
+		yield break;
+	}
+
+	public IEnumerator iOSTwitterPost()
+	{
+		WWW www = new WWW("http://game-host.example/room_img/" + this.sharedRoomID + "_full.png");
+		yield return www;
+		Texture2D roomImg = www.texture;
+		this.title = this.title.ToUpper();
+		string linkCaption = "I created a room in Winkel Ball that you should check out!";
+		if (Globals.levelType != "built")
+		{
+			linkCaption = "This room in Winkel Ball is great, you should play it too!";
+		}
+		IOSSocialManager.instance.TwitterPost(linkCaption + " http://game-host.example/room/" + this.sharedRoomID, roomImg);
+		yield break;
+	}
+}
