@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroyOnQuit : MonoBehaviour {
+	
+	void OnApplicationQuit() {
+		Destroy(gameObject);
+	}
+}
