@@ -8,6 +8,7 @@ public class PowerUpInvulnerable : MonoBehaviour {
 	public static event invulnerableBallHandler setInvulnerable;
 	
 	private void triggerPowerUp () {
+		Globals.powerUpUsed = true;
 		if (showPowerUp != null) {
 			showPowerUp(Color.black);
 		}

@@ -11,6 +11,7 @@ public class PowerUpSpeed : MonoBehaviour {
 	public static event speedTriggerHandler setSpeed;
 	
 	private void triggerPowerUp () {
+		Globals.powerUpUsed = true;
 		if (showPowerUp != null) {
 			showPowerUp(color);
 		}

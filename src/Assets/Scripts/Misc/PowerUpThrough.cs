@@ -8,6 +8,7 @@ public class PowerUpThrough : MonoBehaviour {
 	public static event destructibleTriggerHandler setDestructTrigger;
 	
 	private void triggerPowerUp () {
+		Globals.powerUpUsed = true;
 		if (showPowerUp != null) {
 			showPowerUp(Color.red);
 		}
