@@ -37,7 +37,8 @@ public static class Player {
 		string arg = line.Trim().Substring(words[0].Length).Trim();
 		switch (words[0]) {
 		case "click":
-			GameObject target = Host.find(arg);
+			GameObject target = Host.live.FirstOrDefault(o => o.activeInHierarchy && blockName(o.name) == arg) ?? Host.live.LastOrDefault(o => o.activeInHierarchy
+				&& o.GetComponent<GUITexture>() != null && o.GetComponent<GUITexture>().texture != null && o.GetComponent<GUITexture>().texture.name == arg && shown(o.transform.position));
 			if (target == null) Console.WriteLine("nothing named " + arg);
 			else Host.tap(target);
 			break;
@@ -101,7 +102,7 @@ public static class Player {
 			if (picture != null && picture.texture != null && picture.texture.name != "" && !picture.texture.name.Contains("/") && shown(o.transform.position)) {
 				s.Append("[" + picture.texture.name + "]\n");
 			}
-			if (sprite != null && sprite.sprite != null && sprite.sprite.name != "" && shown(Camera.main.WorldToViewportPoint(o.transform.position))) {
+			if (sprite != null && sprite.sprite != null && sprite.sprite.name != "" && !sprite.sprite.name.Contains("/") && shown(Camera.main.WorldToViewportPoint(o.transform.position))) {
 				s.Append("[" + sprite.sprite.name + "]\n");
 			}
 		}

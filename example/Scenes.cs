@@ -27,6 +27,9 @@ public static class Scenes {
 		new[] { "chest_with_slow_block", ")" }, new[] { "chest_with_multiplier_block", "=" },
 	};
 
+	// a room cell in world units at 1024 x 768, so a block's collider covers its cell
+	static readonly Vector3 cell = new Vector3(20f / 768f * 1024f / 21f, 20f / 16f, 1f);
+
 	public static void register() {
 		foreach (string[] block in blocks) Host.addResource(block[0], () => makeBlock(block[0], block[1][0]));
 		Host.addResource("ShowPoints", () => {
@@ -34,16 +37,24 @@ public static class Scenes {
 			points.AddComponent<GrowTextAndDestroy>();
 			return points;
 		});
+		Host.addResource("editable_block", () => {
+			GameObject block = obj("editable_block");
+			block.transform.localScale = cell;
+			block.AddComponent<SpriteRenderer>();
+			block.AddComponent<BoxCollider2D>();
+			block.AddComponent<BlockSelection>();
+			return block;
+		});
 		Host.addResource("MenuMusic", () => obj("MenuMusic").AddComponent<AudioSource>().gameObject);
 		Host.addScene("mainmenu", mainMenu);
 		Host.addScene("levelselect", levelSelect);
 		Host.addScene("level", () => play(false));
 		Host.addScene("endless", () => play(true));
-		Host.addScene("builder", () => common());
+		Host.addScene("builder", builder);
 		Host.addScene("custom_setup", customSetup);
 		Host.addScene("achievements", achievements);
 		Host.addScene("more_games", () => common());
-		Host.addScene("build_room_selection", () => common());
+		Host.addScene("build_room_selection", builtRooms);
 		Host.addScene("community_selection", () => common());
 		Host.addScene("community_top", () => common());
 		Host.addScene("my_shared_rooms", () => common());
@@ -119,6 +130,7 @@ public static class Scenes {
 
 	static GameObject makeBlock(string name, char c) {
 		GameObject block = obj(name);
+		block.transform.localScale = cell;
 		block.AddComponent<SpriteRenderer>();
 		if (c == '-') return block;
 		Collider2D collider = "UDRL1234567890".IndexOf(c) >= 0 ? (Collider2D)block.AddComponent<PolygonCollider2D>() : block.AddComponent<BoxCollider2D>();
@@ -351,6 +363,80 @@ public static class Scenes {
 		pagination();
 		label("LevelSelectHeaderText", "", 0.5f, 0.95f).AddComponent<LevelSelectHeaderText>();
 		button<AchievementReset>("Reset", 0.9f, 0.05f);
+		button<MainMenuButton>("Menu", 0.1f, 0.95f);
+	}
+
+	static void builder() {
+		common();
+		obj("LevelMusic").AddComponent<LevelMusic>().musicPrefab = prefab("Music", go => go.AddComponent<AudioSource>()).GetComponent<AudioSource>();
+		obj("LevelBuilder").AddComponent<LevelBuilder>().backgroundFill = (GameObject)Resources.Load("display_background");
+		GameObject popup = obj("BlockSelectionPopup");
+		popup.transform.position = new Vector3(0.5f, 0.5f, 4f);
+		popup.AddComponent<GUITexture>();
+		popup.AddComponent<BlockSelectionPopup>().blockSelection = prefab("BlockTypeSelector", go => {
+			go.AddComponent<GUITexture>();
+			go.AddComponent<BlockTypeSelector>();
+			label("BlockNotAvailable", "Not Available", 0f, -0.03f, go);
+		});
+		GameObject selected = obj("BlockPopupShow");
+		selected.transform.position = new Vector3(0.95f, 0.5f, 0);
+		selected.AddComponent<GUITexture>();
+		selected.AddComponent<BlockPopupShow>();
+		label("SelectedBlockUnavailable", "Limit Reached", 0f, -0.05f, selected).SetActive(false);
+		RoomNamer namer = label("RoomNamer", "", 0.5f, 0.97f).AddComponent<RoomNamer>();
+		namer.roomTitles = new[] { "Boulder Dash", "Mud Bath", "Spike Alley", "Crystal Cave", "Key Keeper", "Star Struck", "Winkel Walk" };
+		ChangeBuiltRoomTitle next = button<ChangeBuiltRoomTitle>(">", 0.65f, 0.97f);
+		next.gameObject.name = "NextTitle";
+		next.roomNamer = namer;
+		ChangeBuiltRoomTitle previous = button<ChangeBuiltRoomTitle>("<", 0.35f, 0.97f);
+		previous.gameObject.name = "PreviousTitle";
+		previous.roomNamer = namer;
+		previous.increment = -1;
+		button<SaveBuiltRoom>("Save And Play", 0.85f, 0.03f);
+		button<ShareButton>("", 0.6f, 0.03f);
+		button<LevelSelectMenuButton>("My Rooms", 0.1f, 0.03f);
+	}
+
+	static void builtRooms() {
+		common();
+		BuildRoomSelectionSetup setup = setup<BuildRoomSelectionSetup>();
+		setup.starTextures = stars();
+		setup.roomSelectButton = prefab("BuiltRoomButton", go => {
+			go.AddComponent<GUITexture>();
+			label("BuildRoomTitleText", "", 0f, 0.3f, go);
+			obj("BuildRoomStarsEarned", go).AddComponent<GUITexture>();
+			label("SharedText", "Shared", 0f, 0.25f, go);
+			string[][] controls = { new[] { "PlayButton", "PlayText", "Play" }, new[] { "EditButton", "EditText", "Edit" },
+				new[] { "RateButton", "RateText", "Rate" }, new[] { "ShareButton", "ShareText", "Share" } };
+			Type[] kinds = { typeof(PlayBuiltButton), typeof(EditBuiltRoom), typeof(RateRoom), typeof(ShareRoom) };
+			for (int i = 0; i < controls.Length; i++) {
+				GameObject control = obj(controls[i][0], go);
+				control.transform.position = new Vector3(-0.3f + 0.2f * i, -0.3f, 0);
+				control.AddComponent<GUITexture>();
+				control.AddComponent(kinds[i]);
+				GameObject text = label(controls[i][1], controls[i][2], -0.3f + 0.2f * i, -0.3f, i == 0 ? go : control);
+				text.AddComponent(kinds[i]);
+			}
+			GameObject delete = obj("DeleteButton", go);
+			delete.transform.position = new Vector3(0.4f, 0.3f, 0);
+			delete.AddComponent<GUITexture>();
+			delete.AddComponent<ShowDeletePopup>();
+			label("DeleteIcon", "Delete", 0.4f, 0.3f, go).AddComponent<ShowDeletePopup>();
+		});
+		setup.newRoomButon = prefab("NewRoom", go => {
+			go.AddComponent<GUIText>().text = "New Room";
+			go.AddComponent<EditBuiltRoom>();
+		});
+		setup.updateButton = button<UpdateDownloadedRooms>("Update Rooms", 0.85f, 0.95f).gameObject;
+		pagination();
+		preview();
+		DeletePopup delete = obj("DeletePopup").AddComponent<DeletePopup>();
+		delete.popupName = "delete";
+		label("DeletePopupTitle", "Delete this room?", 0.5f, 0.6f, delete.gameObject);
+		label("DeletePopupRoomName", "", 0.5f, 0.55f, delete.gameObject);
+		button<DeleteRoomButton>("Delete", 0.4f, 0.45f, delete.gameObject);
+		button<CancelDeleteRoomButton>("Cancel", 0.6f, 0.45f, delete.gameObject);
+		label("LevelSelectHeaderText", "", 0.5f, 0.95f).AddComponent<LevelSelectHeaderText>();
 		button<MainMenuButton>("Menu", 0.1f, 0.95f);
 	}
 }

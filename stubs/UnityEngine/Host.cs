@@ -24,6 +24,8 @@ public static class Host {
 	internal static readonly List<Action> resets = new List<Action>();
 	static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 	internal static bool building;
+	static GameObject pressed;
+	static GameObject hovered;
 	internal static string pendingLevel;
 
 	public static readonly List<string> log = new List<string>();
@@ -50,6 +52,7 @@ public static class Host {
 		Time.timeScale = 1f;
 		Input.mousePosition = Vector3.zero;
 		Input.held = Input.up = false;
+		pressed = hovered = null;
 		GUI.typed = null;
 	}
 
@@ -94,16 +97,32 @@ public static class Host {
 		frame(() => { target.SendMessage("OnMouseDown"); target.SendMessage("OnMouseUp"); });
 	}
 
+	// holds the mouse at a screen point: OnMouseDown to the collider under a new press, OnMouseEnter to one moved onto
 	public static void press(Vector3 screenPoint) {
+		Camera camera = Camera.main;
+		GameObject under = camera == null ? null : underPoint(camera.ScreenToWorldPoint(screenPoint));
+		bool first = !Input.held;
 		Input.mousePosition = screenPoint;
 		Input.held = true;
-		frame();
+		frame(() => {
+			if (first) pressed = under;
+			if (under != null && (first || under != hovered)) under.SendMessage(first ? "OnMouseDown" : "OnMouseEnter");
+			hovered = under;
+		});
 	}
 
 	public static void release() {
+		GameObject target = pressed;
+		pressed = hovered = null;
 		Input.held = false;
 		Input.up = true;
-		frame();
+		frame(() => { if (target != null && !target.destroyed) target.SendMessage("OnMouseUp"); });
+	}
+
+	// a collider covers its object's scale around its position
+	static GameObject underPoint(Vector3 p) {
+		return live.LastOrDefault(o => o.activeInHierarchy && o.GetComponent<Collider2D>() != null && o.GetComponent<Collider2D>().enabled
+			&& Math.Abs(p.x - o.transform.position.x) <= Math.Abs(o.transform.localScale.x) / 2 && Math.Abs(p.y - o.transform.position.y) <= Math.Abs(o.transform.localScale.y) / 2);
 	}
 
 	public static void type(string text) {

@@ -150,7 +150,7 @@ public class BuildRoomSelectionSetup : PaginationSetup {
 			builtButton.roomNum = i + 1;
 			
 			Transform playTextTransform = newLevelButton.transform.FindChild("PlayText");
-			builtButton = playButtonTransform.GetComponent<PlayBuiltButton>();
+			builtButton = playTextTransform.GetComponent<PlayBuiltButton>();
 			builtButton.roomNum = i + 1;
 			
 			Transform deleteButtonTransform = newLevelButton.transform.FindChild("DeleteButton");
