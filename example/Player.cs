@@ -26,6 +26,9 @@ public static class Player {
 		Host.reset();
 		Scenes.register();
 		Application.platform = RuntimePlatform.Android;
+		ShareConnector.baseURL = server;
+		InHouseGamesConfig.baseURL = server;
+		WB_Twitter.baseURL = server;
 		Application.LoadLevel("mainmenu");
 		Host.frame();
 		Host.frame();
@@ -71,7 +74,8 @@ public static class Player {
 			Console.WriteLine("commands: click NAME, press X Y, release, hit X Y, wait S, type TEXT, open URL, quit");
 			break;
 		}
-		Host.frame();
+		// a few frames for new scenes to start and server answers to arrive
+		for (int i = 0; i < 3; i++) Host.frame();
 		return true;
 	}
 

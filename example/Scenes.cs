@@ -53,11 +53,11 @@ public static class Scenes {
 		Host.addScene("builder", builder);
 		Host.addScene("custom_setup", customSetup);
 		Host.addScene("achievements", achievements);
-		Host.addScene("more_games", () => common());
+		Host.addScene("more_games", moreGames);
 		Host.addScene("build_room_selection", builtRooms);
-		Host.addScene("community_selection", () => common());
-		Host.addScene("community_top", () => common());
-		Host.addScene("my_shared_rooms", () => common());
+		Host.addScene("community_selection", communitySelection);
+		Host.addScene("community_top", communityRooms);
+		Host.addScene("my_shared_rooms", myShares);
 	}
 
 	// ---- helpers ----
@@ -395,6 +395,7 @@ public static class Scenes {
 		button<SaveBuiltRoom>("Save And Play", 0.85f, 0.03f);
 		button<ShareButton>("", 0.6f, 0.03f);
 		button<LevelSelectMenuButton>("My Rooms", 0.1f, 0.03f);
+		connector();
 	}
 
 	static void builtRooms() {
@@ -436,7 +437,116 @@ public static class Scenes {
 		label("DeletePopupRoomName", "", 0.5f, 0.55f, delete.gameObject);
 		button<DeleteRoomButton>("Delete", 0.4f, 0.45f, delete.gameObject);
 		button<CancelDeleteRoomButton>("Cancel", 0.6f, 0.45f, delete.gameObject);
+		SharePopup share = obj("SharePopup").AddComponent<SharePopup>();
+		share.popupName = "share";
+		label("SharePopupTitle", "Share this room on", 0.5f, 0.6f, share.gameObject);
+		button<WinkelBallShare>("Community", 0.3f, 0.5f, share.gameObject);
+		button<ExternalShareService>("Facebook", 0.5f, 0.5f, share.gameObject).serviceName = WB_Facebook.FACEBOOK;
+		button<ExternalShareService>("Twitter", 0.7f, 0.5f, share.gameObject).serviceName = WB_Twitter.TWITTER;
+		share.transform.FindChild("ExternalShareService").name = "Facebook";
+		share.transform.FindChild("ExternalShareService").name = "Twitter";
+		button<CloseSharePopup>("Close", 0.5f, 0.4f, share.gameObject);
+		RatePopup rate = obj("RatePopup").AddComponent<RatePopup>();
+		rate.popupName = "rating";
+		label("RatePopupTitle", "", 0.5f, 0.65f, rate.gameObject);
+		GameObject rating = obj("StarRating", rate.gameObject);
+		rating.transform.position = new Vector3(0.5f, 0.55f, 0);
+		rating.AddComponent<GUITexture>();
+		rate.starRating = rating.AddComponent<StarRating>();
+		rate.starRating.starScore = stars();
+		for (int i = 1; i <= 5; i++) {
+			SetStarRatingDisplay star = obj("Star" + i, rate.gameObject).AddComponent<SetStarRatingDisplay>();
+			star.transform.position = new Vector3(0.4f + 0.05f * i, 0.55f, 0);
+			star.starRating = rate.starRating;
+			star.rating = i;
+		}
+		button<RateRoomButton>("Rate", 0.4f, 0.45f, rate.gameObject).starRating = rate.starRating;
+		button<CancelRateRoomButton>("Cancel", 0.6f, 0.45f, rate.gameObject);
 		label("LevelSelectHeaderText", "", 0.5f, 0.95f).AddComponent<LevelSelectHeaderText>();
 		button<MainMenuButton>("Menu", 0.1f, 0.95f);
+		connector();
+		obj("WB_Facebook").AddComponent<WB_Facebook>();
+		obj("WB_Twitter").AddComponent<WB_Twitter>();
+	}
+
+	// the community server's connector, and the popup that shows its progress
+	static void connector() {
+		obj("ShareConnector").AddComponent<ShareConnector>();
+		ConnectorStatusPopup status = obj("ConnectorStatusPopup").AddComponent<ConnectorStatusPopup>();
+		status.popupName = "connector";
+		label("Text", "", 0.5f, 0.5f, status.gameObject);
+	}
+
+	static void moreGames() {
+		common();
+		setup<MoreGamesSetup>();
+		InHouseGames games = obj("InHouseGames").AddComponent<InHouseGames>();
+		games.adTitle = label("AdTitle", "", 0.5f, 0.8f).GetComponent<GUIText>();
+		games.adImage = obj("AdImage").AddComponent<GUITexture>();
+		games.adImage.transform.position = new Vector3(0.5f, 0.5f, 0);
+		games.adImage.gameObject.AddComponent<ActionLoadGameURL>();
+		games.downloadButton = button<ActionLoadGameURL>("Download", 0.5f, 0.2f).gameObject;
+		games.downloadButton.name = "Download";
+		pagination();
+		button<MainMenuButton>("Menu", 0.1f, 0.95f);
+	}
+
+	static void communitySelection() {
+		common();
+		setup<CommunitySelectionSetup>();
+		button<LoadTopRoomsButton>("Top Rooms", 0.5f, 0.7f);
+		button<LoadSearchRoomsButton>("Search Rooms", 0.5f, 0.6f);
+		button<LoadMyDownloadsButton>("My Downloads", 0.5f, 0.5f);
+		button<LoadMySharedRoomsButton>("My Shared Rooms", 0.5f, 0.4f);
+		button<MainMenuButton>("Menu", 0.1f, 0.95f);
+	}
+
+	static void communityRooms() {
+		common();
+		CommunitySearchSetup setup = setup<CommunitySearchSetup>();
+		setup.starTextures = stars();
+		setup.roomSelectButton = prefab("CommunityRoomButton", go => {
+			go.AddComponent<GUITexture>();
+			go.AddComponent<PlayBuiltButton>();
+			go.AddComponent<ExternalRoomID>();
+			label("BuildRoomTitleText", "", 0f, 0.3f, go);
+			obj("BuildRoomStarsEarned", go).AddComponent<GUITexture>();
+			GameObject download = obj("PlayButton", go);
+			download.transform.position = new Vector3(0f, -0.3f, 0);
+			download.AddComponent<GUITexture>();
+			download.AddComponent<DownloadAndPlay>();
+			label("PlayText", "Download And Play", 0f, -0.3f, download).AddComponent<DownloadAndPlay>();
+			label("DownloadedText", "Downloaded", 0f, -0.3f, go);
+		});
+		setup.title = label("Title", "", 0.5f, 0.9f);
+		SearchRoomsTextBox box = button<SearchRoomsTextBox>("", 0.3f, 0.8f);
+		box.guiStyle = new GUIStyle();
+		setup.searchTextBox = box.gameObject;
+		setup.searchButton = button<SearchRoomsButton>("Search", 0.6f, 0.8f).gameObject;
+		setup.searchButton.GetComponent<SearchRoomsButton>().searchTextBox = box;
+		setup.randomButton = button<RandomRoomsButton>("Random", 0.8f, 0.8f).gameObject;
+		setup.nextSearchType = button<ChangeTopResult>("Next List", 0.8f, 0.9f).gameObject;
+		pagination();
+		preview();
+		button<MainMenuButton>("Menu", 0.1f, 0.95f);
+		connector();
+	}
+
+	static void myShares() {
+		common();
+		MySharesSetup setup = setup<MySharesSetup>();
+		setup.starTextures = stars();
+		setup.roomSelectButton = prefab("MySharedRoomButton", go => {
+			go.AddComponent<GUITexture>();
+			go.AddComponent<ExternalRoomID>();
+			label("BuildRoomTitleText", "", 0f, 0.3f, go);
+			label("DownloadedText", "", 0f, 0.25f, go);
+			obj("BuildRoomStarsEarned", go).AddComponent<GUITexture>();
+		});
+		pagination();
+		preview();
+		button<RestoreRoomsButton>("Restore My Rooms", 0.85f, 0.05f);
+		button<MainMenuButton>("Menu", 0.1f, 0.95f);
+		connector();
 	}
 }

@@ -30,7 +30,7 @@ public abstract class GameTest : IDisposable {
 		Application.platform = RuntimePlatform.LinuxPlayer;
 	}
 
-	public void Dispose() { Host.reset(); }
+	public virtual void Dispose() { Host.reset(); }
 
 	// the player, as a person uses it: commands in, the screen out
 	protected static string play(params string[] commands) {

@@ -18,7 +18,7 @@ public class ShareConnector : MonoBehaviour {
 	
 	private const int ROOM_STRING_LENGTH = 294;
 	
-	private string baseURL = "http://game-rooms.example";
+	public static string baseURL = "http://game-rooms.example";
 	
 	void OnEnable() {
 		CommunitySearchSetup.getTopRooms += new CommunitySearchSetup.topRoomHandler(getTopRooms);

@@ -6,6 +6,11 @@ public class ActionLoadGameURL : MonoBehaviour
 	public string url;
 	public string callbackURL;
 
+	public void OnMouseUp()
+	{
+		this.performAction();
+	}
+
 	public void performAction()
 	{
 		WWW request = new WWW(this.callbackURL);

@@ -7,6 +7,7 @@ public class WB_Twitter : MonoBehaviour
 	private int sharedRoomID = -1;
 	private string title = string.Empty;
 	public const string TWITTER = "twitter";
+	public static string baseURL = "http://game-host.example";
 	public static event connectingNotificationCloseHandler notifyOfConnectionAndClose;
 
 	public delegate void connectingNotificationCloseHandler(string text);
@@ -53,7 +54,7 @@ public class WB_Twitter : MonoBehaviour
 
 	public IEnumerator androidTwitterPost()
 	{
-		WWW www = new WWW("http://game-host.example/room_img/" + this.sharedRoomID + "_full.png");
+		WWW www = new WWW(WB_Twitter.baseURL + "/room_img/" + this.sharedRoomID + "_full.png");
 		yield return www;
 		Texture2D roomImg = www.texture;
 		this.title = this.title.ToUpper();
@@ -62,14 +63,14 @@ public class WB_Twitter : MonoBehaviour
 		{
 			linkCaption = "This room in Winkel Ball is great, you should play it too!";
 		}
-		AndroidSocialGate.StartShareIntent("Post to Twitter", linkCaption + " http://game-host.example/room/" + this.sharedRoomID, roomImg, "twi");
+		AndroidSocialGate.StartShareIntent("Post to Twitter", linkCaption + " " + WB_Twitter.baseURL + "/room/" + this.sharedRoomID, roomImg, "twi");
 		WB_Twitter.notifyOfConnectionAndClose("Ready to Post");
 		yield break;
 	}
 
 	public IEnumerator iOSTwitterPost()
 	{
-		WWW www = new WWW("http://game-host.example/room_img/" + this.sharedRoomID + "_full.png");
+		WWW www = new WWW(WB_Twitter.baseURL + "/room_img/" + this.sharedRoomID + "_full.png");
 		yield return www;
 		Texture2D roomImg = www.texture;
 		this.title = this.title.ToUpper();
@@ -78,7 +79,7 @@ public class WB_Twitter : MonoBehaviour
 		{
 			linkCaption = "This room in Winkel Ball is great, you should play it too!";
 		}
-		IOSSocialManager.instance.TwitterPost(linkCaption + " http://game-host.example/room/" + this.sharedRoomID, roomImg);
+		IOSSocialManager.instance.TwitterPost(linkCaption + " " + WB_Twitter.baseURL + "/room/" + this.sharedRoomID, roomImg);
 		yield break;
 	}
 }
