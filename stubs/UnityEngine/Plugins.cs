@@ -191,5 +191,5 @@ public static class GoogleMobileAd {
 
 public class GoogleAnalytics {
 	public static readonly GoogleAnalytics Client = new GoogleAnalytics();
-	public void SendEventHit(string category, string action, string label, int value) { }
+	public void SendEventHit(string category, string action, string label, int value) { Debug.Log("Analytics: " + category + " " + action + " " + label + " " + value); }
 }
