@@ -441,10 +441,12 @@ public static class Scenes {
 		share.popupName = "share";
 		label("SharePopupTitle", "Share this room on", 0.5f, 0.6f, share.gameObject);
 		button<WinkelBallShare>("Community", 0.3f, 0.5f, share.gameObject);
-		button<ExternalShareService>("Facebook", 0.5f, 0.5f, share.gameObject).serviceName = WB_Facebook.FACEBOOK;
-		button<ExternalShareService>("Twitter", 0.7f, 0.5f, share.gameObject).serviceName = WB_Twitter.TWITTER;
-		share.transform.FindChild("ExternalShareService").name = "Facebook";
-		share.transform.FindChild("ExternalShareService").name = "Twitter";
+		ExternalShareService facebook = button<ExternalShareService>("Facebook", 0.5f, 0.5f, share.gameObject);
+		facebook.serviceName = WB_Facebook.FACEBOOK;
+		facebook.name = "Facebook";
+		ExternalShareService twitter = button<ExternalShareService>("Twitter", 0.7f, 0.5f, share.gameObject);
+		twitter.serviceName = WB_Twitter.TWITTER;
+		twitter.name = "Twitter";
 		button<CloseSharePopup>("Close", 0.5f, 0.4f, share.gameObject);
 		RatePopup rate = obj("RatePopup").AddComponent<RatePopup>();
 		rate.popupName = "rating";
