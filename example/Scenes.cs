@@ -109,6 +109,19 @@ public static class Scenes {
 		obj("AchievementManager").AddComponent<AchievementManager>();
 	}
 
+	static void ball() {
+		GameObject ball = obj("Ball");
+		ball.tag = "ball";
+		ball.AddComponent<SpriteRenderer>();
+		ball.AddComponent<Rigidbody2D>();
+		ball.AddComponent<BoxCollider2D>();
+		ball.AddComponent<Ball>();
+	}
+
+	static void music() {
+		obj("LevelMusic").AddComponent<LevelMusic>().musicPrefab = prefab("Music", go => go.AddComponent<AudioSource>()).GetComponent<AudioSource>();
+	}
+
 	static Pagination pagination() {
 		Pagination pages = obj("Pagination").AddComponent<Pagination>();
 		pages.previousButton = button<ChangePage>("<", 0.05f, 0.5f).gameObject;
@@ -191,12 +204,7 @@ public static class Scenes {
 
 	static void mainMenu() {
 		common();
-		GameObject ball = obj("Ball");
-		ball.tag = "ball";
-		ball.AddComponent<SpriteRenderer>();
-		ball.AddComponent<Rigidbody2D>();
-		ball.AddComponent<BoxCollider2D>();
-		ball.AddComponent<Ball>();
+		ball();
 		setup<MainMenuSetup>();
 		label("Title", "Winkel Ball", 0.5f, 0.9f);
 		SoundToggle sound = button<SoundToggle>("", 0.95f, 0.95f);
@@ -253,17 +261,12 @@ public static class Scenes {
 
 	static void play(bool endless) {
 		common();
-		GameObject ball = obj("Ball");
-		ball.tag = "ball";
-		ball.AddComponent<SpriteRenderer>();
-		ball.AddComponent<Rigidbody2D>();
-		ball.AddComponent<BoxCollider2D>();
-		ball.AddComponent<Ball>();
+		ball();
 		GameObject paddle = obj("Paddle");
 		paddle.AddComponent<SpriteRenderer>();
 		paddle.AddComponent<BoxCollider2D>();
 		paddle.AddComponent<Paddle>().paddleDrawSound = prefab("PaddleDrawSound", go => go.AddComponent<AudioSource>()).GetComponent<AudioSource>();
-		obj("LevelMusic").AddComponent<LevelMusic>().musicPrefab = prefab("Music", go => go.AddComponent<AudioSource>()).GetComponent<AudioSource>();
+		music();
 
 		Pause pause = obj("Pause").AddComponent<Pause>();
 		pause.gameObject.transform.position = new Vector3(8f, 9f, 0);
@@ -368,7 +371,7 @@ public static class Scenes {
 
 	static void builder() {
 		common();
-		obj("LevelMusic").AddComponent<LevelMusic>().musicPrefab = prefab("Music", go => go.AddComponent<AudioSource>()).GetComponent<AudioSource>();
+		music();
 		obj("LevelBuilder").AddComponent<LevelBuilder>().backgroundFill = (GameObject)Resources.Load("display_background");
 		GameObject popup = obj("BlockSelectionPopup");
 		popup.transform.position = new Vector3(0.5f, 0.5f, 4f);
