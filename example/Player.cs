@@ -34,7 +34,7 @@ public static class Player {
 		Host.frame();
 	}
 
-	// runs one command; false once the game has quit
+	// runs one command; false once the game has quit (by the quit command or the game's own Quit button)
 	public static bool run(string line) {
 		string[] words = line.Trim().Split(' ');
 		string arg = line.Trim().Substring(words[0].Length).Trim();
@@ -76,7 +76,7 @@ public static class Player {
 		}
 		// a few frames for new scenes to start and server answers to arrive
 		for (int i = 0; i < 3; i++) Host.frame();
-		return true;
+		return !Host.quitRequested;
 	}
 
 	static float number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -26,7 +26,8 @@ public class JobTests : GameTest {
 			Player.start("http://127.0.0.1:1");
 			Assert.StartsWith("== " + button[1] + "\n", play("click " + button[0]));
 		}
-		Assert.False(Player.run("quit"));
+		Player.start("http://127.0.0.1:1");
+		Assert.False(Player.run("click QuitApplicationButton"));
 		Assert.True(Host.quitRequested);
 	}
 
