@@ -37,6 +37,7 @@ public class StorageTests : GameTest {
 		Assert.Equal(room.Replace(' ', '3'), BuiltRooms.getRoomString(2));
 		Assert.Equal(30, BuiltRooms.getSharedRoomID(2));
 		Assert.Equal(2, BuiltRooms.getLocalIDForDownloadedRoom(30, false));
+		Assert.Equal(4, Globals.getStarsEarnedForLevel(2));
 		Assert.Equal(0, Globals.getStarsEarnedForLevel(3));
 	}
 

@@ -77,6 +77,7 @@ public static class BuiltRooms {
 		while ( PersistentStorage.keyExists(getRoomPrefix(shared) + roomNum) ) {
 			saveRoomString(roomNum - 1, getRoomString(roomNum, shared), getRoomTitle(roomNum, shared), shared);
 			setSharedRoomID(roomNum - 1, getSharedRoomID(roomNum, shared), shared);
+			PersistentStorage.saveData(getRoomPrefix(shared) + "stars_" + (roomNum - 1), PersistentStorage.loadData(getRoomPrefix(shared) + "stars_" + roomNum, 0));
 			
 			roomNum++;
 		}
