@@ -286,6 +286,10 @@ public static class Scenes {
 		GameObject startMenu = obj("StartMenu");
 		startMenu.AddComponent<StartLevel>().pauseButton = pause.gameObject;
 		button<StartLevelButton>("Start", 0.5f, 0.5f, startMenu);
+		GameObject help = obj("SetHelpImage", startMenu);
+		help.transform.position = new Vector3(0.5f, 0.7f, 0);
+		help.AddComponent<GUITexture>();
+		help.AddComponent<SetHelpImage>().helpImages = Enumerable.Range(0, 41).Select(i => texture("Help " + i)).ToArray();
 
 		GameObject levelSetup = obj("LevelSetup");
 		levelSetup.AddComponent<Level>();
@@ -300,6 +304,9 @@ public static class Scenes {
 			label("EndEndlessScoreDisplay", "", 0.5f, 0.62f, over.successMenu).AddComponent<EndEndlessScoreDisplay>();
 			label("HighScore", "", 0.5f, 0.56f, over.successMenu).AddComponent<HighScore>();
 			label("Score", "", 0.8f, 0.97f).AddComponent<Score>();
+			GameObject multiplier = label("MultiplierDisplay", "", 0.9f, 0.97f);
+			multiplier.AddComponent<MultiplierDisplay>();
+			multiplier.AddComponent<MultiplierCountdownTimer>();
 		}
 		else {
 			over.successMenu = menu("SuccessMenu", "", typeof(NextLevel), typeof(Restart), typeof(LevelSelectMenuButton), typeof(MainMenuButton));

@@ -46,7 +46,8 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void J3_RoomOneIsBuiltFromItsStringAndWonByKeyAndDoor() {
-		play(startRoomOne);
+		Assert.Contains("[Help 1]\n", play(startRoomOne.Take(2).ToArray()));
+		Assert.DoesNotContain("[Help 1]\n", play(startRoomOne.Skip(2).ToArray()));
 		string roomOne = new GameObject().AddComponent<Level>().getLevel(1);
 		Assert.Equal(Enumerable.Range(0, 16).Select(y => roomOne.Substring(y * 21, 21)), room());
 		string won = play(winRoomOne);
