@@ -17,7 +17,7 @@ public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor
 
 public static class Application {
 	public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-	public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WinkelBall");
+	public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "WinkelBall");
 	public static bool isLoadingLevel { get; internal set; }
 	public static string loadedLevelName { get; internal set; } = string.Empty;
 	public static string lastOpenedURL { get; internal set; }
