@@ -19,7 +19,10 @@ public class BuilderTests : GameTest {
 		paint(4, 3);
 		play("click BlockPopupShow", "click Blocks/star", "wait 0.2");
 		paint(2, 5, 3, 5, 4, 5, 5, 5, 6, 5, 7, 5);
-		Assert.Contains("Not Available", play("click BlockPopupShow"));
+		// at the star limit a wall cell still cycles its options, and the key refused there keeps its count
+		paint(0, 7, 3, 3);
+		Assert.Equal('R', room()[7][0]);
+		Assert.Contains("Not Available", play("click BlockPopupShow", "click Blocks/key"));
 		play("click Blocks/mud_block", "wait 0.2");
 		paint(2, 8, 3, 8);
 		Assert.Equal("O  K                O", room()[3]);

@@ -87,11 +87,14 @@ public class BlockSelection : MonoBehaviour {
 			BuilderGlobals.currentlySelectedArrayPos = arrayPosition;
 		}
 		bool hasHitLimit = true;
-		if (!this.hasHitLimit()) {
+		if (!this.hasHitLimit(newBlock)) {
 			hasHitLimit = false;
 			if (getBlock != null) {
 				spriteRenderer.sprite = getBlock(newBlock);
 			}
+		}
+		if (hasHitLimit) { //Placement refused: the block and the counts stay as they are
+			return;
 		}
 
 		bool limitsChanged = false;
@@ -197,29 +200,29 @@ public class BlockSelection : MonoBehaviour {
 		return currentBlock;
 	}
 	
-	private bool hasHitLimit() {
-		if (BuilderGlobals.currentlySelectedChar == 'K' ||
-		    BuilderGlobals.currentlySelectedChar == 'J' ||
-		    BuilderGlobals.currentlySelectedChar == 'Y' ||
-		    BuilderGlobals.currentlySelectedChar == 'G') {
+	private bool hasHitLimit(char block) {
+		if (block == 'K' ||
+		    block == 'J' ||
+		    block == 'Y' ||
+		    block == 'G') {
 			if (BuilderGlobals.numberOfKeys >= 1) {
 				return true;
 			}
 		}
-		else if (BuilderGlobals.currentlySelectedChar == '?') {
+		else if (block == '?') {
 			if (BuilderGlobals.numberOfEntries >= 1) {
 				return true;
 			}
 		}
-		else if (BuilderGlobals.currentlySelectedChar == '!') {
+		else if (block == '!') {
 			if (BuilderGlobals.numberOfExits >= 1) {
 				return true;
 			}
 		}
-		else if (BuilderGlobals.currentlySelectedChar == '*' ||
-		         BuilderGlobals.currentlySelectedChar == 'W' ||
-		         BuilderGlobals.currentlySelectedChar == 'E' ||
-		         BuilderGlobals.currentlySelectedChar == 'Q') {
+		else if (block == '*' ||
+		         block == 'W' ||
+		         block == 'E' ||
+		         block == 'Q') {
 			if (BuilderGlobals.numberOfStars >= 5) {
 				return true;
 			}
