@@ -34,13 +34,13 @@ public class Pagination : MonoBehaviour
 	private void incrementPage(int increment)
 	{
 		currentPage+=increment;
-		if(currentPage < 0)
-		{
-			currentPage = 0;
-		}
 		if(currentPage >= numberOfPages()-1)
 		{
 			currentPage = numberOfPages()-1;
+		}
+		if(currentPage < 0)
+		{
+			currentPage = 0;
 		}
 		setPageDisplay();
 	}
@@ -57,7 +57,7 @@ public class Pagination : MonoBehaviour
 
 	private void setCurrentPage(int page)
 	{
-		currentPage = page;
+		currentPage = Mathf.Max(0, Mathf.Min(page, numberOfPages()-1));
 		setPageDisplay();
 	}
 
@@ -69,6 +69,10 @@ public class Pagination : MonoBehaviour
 
 	private int numberOfPages()
 	{
+		if(elements == null)
+		{
+			return 0;
+		}
 		return (int)Mathf.Ceil(((float)elements.Length) / ((float)elementsPerPage));
 	}
 
@@ -109,7 +113,7 @@ public class Pagination : MonoBehaviour
 				}
 				if(pageChanged != null)
 				{
-					pageChanged(currentPage, elements[currentPage]);
+					pageChanged(currentPage, elements[midPoint]);
 				}
 			}
 			else

@@ -69,7 +69,9 @@ public class CommunityTests : GameTest {
 		Assert.Contains("|OBBBBBBBBBBBBBBBBBBBO|", top);
 		Assert.Contains("Most Downloaded\n", play("click ChangeTopResult"));
 		Assert.Contains("Mud Bath\n", Player.screen());
-		string found = play("click MainMenuButton", "click LoadSearchRoomsButton", "type dash", "click SearchRoomsButton");
+		// a swipe over an empty search result, then a search that finds a room
+		play("click MainMenuButton", "click LoadSearchRoomsButton", "type zzz", "click SearchRoomsButton", "press 900 400", "press 100 400", "release");
+		string found = play("type dash", "click SearchRoomsButton");
 		Assert.Contains("Boulder Dash\n", found);
 		Assert.Contains("Got Room List\n", play("click RandomRoomsButton"));
 		string level = play("click MainMenuButton", "click LoadTopRoomsButton", "click PlayText");
@@ -83,7 +85,8 @@ public class CommunityTests : GameTest {
 	[Fact]
 	public void J12_RateUpdateMySharesRestoreAndLinks() {
 		shareRoom("Boulder Dash", 'B');
-		play("open winkelball://download_room?id=1");
+		Assert.DoesNotContain("Updating...", play("click LoadCommunityOptionsButton", "click LoadMyDownloadsButton", "click UpdateDownloadedRooms"));
+		play("click MainMenuButton", "click MainMenuButton", "open winkelball://download_room?id=1");
 		Assert.Contains("Boulder Dash\n", Player.screen());
 		Assert.Equal(1, BuiltRooms.getNumberOfBuiltRooms(true));
 		play("click StartLevelButton", "click Pause", "click LevelSelectMenuButton", "click RateText", "click Star4", "click RateRoomButton");
@@ -100,6 +103,11 @@ public class CommunityTests : GameTest {
 		Assert.Contains("Mud Bath\n", play("click RestoreRoomsButton"));
 		Assert.Equal(2, BuiltRooms.getSharedRoomID(1));
 		Assert.Equal(blank.Replace(' ', '#'), BuiltRooms.getRoomString(1));
+
+		// a link to a room that the server answers without its string
+		post("/api/set_room", "id", "0", "title", "Empty", "room", "", "owner", "someone");
+		play("click MainMenuButton", "click MainMenuButton", "open winkelball://download_room?id=3");
+		Assert.DoesNotContain(Host.log, l => l.StartsWith("Exception"));
 	}
 
 	[Fact]
