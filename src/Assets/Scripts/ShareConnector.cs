@@ -87,10 +87,10 @@ public class ShareConnector : MonoBehaviour {
 		wwwForm.AddField("owner", udid);
 		
 		WWW www = new WWW(baseURL + "/api/set_room", wwwForm);
-		StartCoroutine( WaitForShareRoom(www, roomNum, currentSharedID) );	
+		StartCoroutine( WaitForShareRoom(www, roomNum, currentSharedID, shareBuiltRoom) );	
 	}
 	
-	public IEnumerator WaitForShareRoom(WWW www, int roomNum, int currentSharedID) {
+	public IEnumerator WaitForShareRoom(WWW www, int roomNum, int currentSharedID, bool shareBuiltRoom) {
        	yield return www;
     	// check for errors
     	if(!string.IsNullOrEmpty(www.error)) {    
@@ -109,7 +109,7 @@ public class ShareConnector : MonoBehaviour {
     		connectionNotifyAndClose("Room Shared");
     		int sharedRoomID = 0;
     		int.TryParse(www.text, out sharedRoomID);
-    		BuiltRooms.setSharedRoomID(roomNum, sharedRoomID, false);
+    		BuiltRooms.setSharedRoomID(roomNum, sharedRoomID, shareBuiltRoom);
 			if(notifyOfResult != null) {
 				notifyOfResult("share", "" + roomNum);
 			}	
@@ -397,13 +397,16 @@ public class ShareConnector : MonoBehaviour {
         	// error
     		connectionNotifyAndClose("Update failed");
     		if(notifyOfResult != null) {
-				notifyOfResult("share", "false");
+				notifyOfResult("update", "false");
 			}
     	}
     	else {
     		connectionNotify(true, "Updating...");
     		string[] rooms = www.text.Split('\n');
     		for(int i=0; i<rooms.Length; i++) {
+    			if(rooms[i].Length < ROOM_STRING_LENGTH) {
+    				continue;
+    			}
     			string roomString = rooms[i].Substring(0, ROOM_STRING_LENGTH);
     			string roomDetailString = rooms[i].Substring(ROOM_STRING_LENGTH);
     			
@@ -491,6 +494,9 @@ public class ShareConnector : MonoBehaviour {
 				Debug.Log(www.text);
     			string[] rooms = www.text.Split('\n');
     			for(int i=0; i<rooms.Length; i++) {
+    				if(rooms[i].Length < ROOM_STRING_LENGTH) {
+    					continue;
+    				}
     				string roomString = rooms[i].Substring(0, ROOM_STRING_LENGTH);
     				string roomDetailString = rooms[i].Substring(ROOM_STRING_LENGTH);
 
@@ -568,8 +574,8 @@ public class ShareConnector : MonoBehaviour {
     		string result = www.text;
     		int newRoomNum = -1;
     	
-    		string roomString = result.Substring(0, ROOM_STRING_LENGTH);
-    		string roomDetailString = result.Substring(ROOM_STRING_LENGTH);
+    		string roomString = result.Length < ROOM_STRING_LENGTH ? string.Empty : result.Substring(0, ROOM_STRING_LENGTH);
+    		string roomDetailString = result.Length < ROOM_STRING_LENGTH ? string.Empty : result.Substring(ROOM_STRING_LENGTH);
     		
     		
     		int sharedID = -1;

@@ -93,7 +93,7 @@ public class PreviewCreator : MonoBehaviour {
 			int sharedID = -2;
 			if (split.Length == 2) {
 				int.TryParse(split[0], out sharedID);
-				if (sharedID == waitingForSharedID) {
+				if (sharedID == waitingForSharedID && split[1].Length >= 294) {
 					string roomString = split[1].Substring(0, 294);
 					fillRoomPreview(roomString);
 				}
@@ -106,7 +106,7 @@ public class PreviewCreator : MonoBehaviour {
 		if (levelObjects != null) {
 			for (int i=0; i<levelObjects.Length; i++) {
 				if (levelObjects[i] != null) {
-					Destroy(levelObjects[i]);
+					Destroy(levelObjects[i].gameObject);
 				}
 			}
 		}

@@ -16,7 +16,7 @@ public class DownloadAndPlay : MonoBehaviour {
 	public void loadRoom (string shareType, string result) {
 		bool worked = false;
 		int newID = -1;
-		if (shareType == "room" && result != "false" && result != string.Empty) {
+		if (shareType == "room" && result != "false" && result.Length >= 294) {
 			string coded = result.Substring(0, 294);
 			string unCoded = result.Substring(294);
 			
