@@ -111,6 +111,23 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
+	public void J7_GameCenterProgressIsCountedInTheAchievementsSteps() {
+		GameCenterManager.submitAchievement(50f, "share_rooms", false);
+		try {
+			Scenes.register();
+			Application.platform = RuntimePlatform.IPhonePlayer;
+			Application.LoadLevel("mainmenu");
+			Host.frame();
+			Host.frame();
+			string list = play("wait 0.1", "click AchievementsLoadButton", "click NextPage", "click NextPage", "click NextPage", "click NextPage");
+			Assert.Contains("Oversharer\nShare 20 rooms that you built\n10/20 Complete\n", list);
+		}
+		finally {
+			GameCenterManager.achievements.Clear();
+		}
+	}
+
+	[Fact]
 	public void J14_RemoveAdsAnswersUnpaidAndTheInterstitialComesEveryOtherRoom() {
 		play("click RemoveAdsButton");
 		Assert.Contains("Message: Product Purchase Failed: 1 User canceled.", Host.log);

@@ -37,9 +37,10 @@ public class AchievementIncrement : Achievement
 
 	public override void loadFromExternal(float progress)
 	{
-		if (this.getCompletionPercentage() < 1f && progress >= this.getCompletionPercentage())
+		if (this.getCompletionPercentage() < 1f && progress / 100f >= this.getCompletionPercentage())
 		{
-			PersistentStorage.saveData(this.achievementKey(), progress);
+			this.currentCompletion = progress / 100f * this.targetCompletion;
+			PersistentStorage.saveData(this.achievementKey(), this.currentCompletion);
 		}
 	}
 
@@ -90,6 +91,7 @@ public class AchievementIncrement : Achievement
 
 	public override void reset()
 	{
+		this.currentCompletion = 0f;
 		PersistentStorage.saveData(this.achievementKey(), 0f);
 		if (Application.platform == RuntimePlatform.Android)
 		{

@@ -37,6 +37,14 @@ public class AchievementManager : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		GooglePlayConnection.instance.removeEventListener("player_connected", new EventHandlerFunction(AchievementManager.setExternalServiceAuthenticated));
+		GooglePlayConnection.instance.removeEventListener("player_disconnected", new EventHandlerFunction(AchievementManager.setExternalServiceNotAuthenticated));
+		GameCenterManager.dispatcher.removeEventListener("game_center_player_authenticated", new EventHandlerFunction(AchievementManager.setExternalServiceAuthenticated));
+		GameCenterManager.dispatcher.removeEventListener("game_center_achievements_loaded", new EventHandlerFunction(this.loadExternalAchievements));
+	}
+
 	private static void setExternalServiceAuthenticated()
 	{
 		Globals.externalGameCenterAvailable = true;

@@ -76,6 +76,7 @@ public class AchievementTask : Achievement
 
 	public override void reset()
 	{
+		this.completion = "no";
 		PersistentStorage.saveData(this.achievementKey(), "no", false);
 		if (Application.platform == RuntimePlatform.Android)
 		{
