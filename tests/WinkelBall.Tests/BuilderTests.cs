@@ -35,7 +35,7 @@ public class BuilderTests : GameTest {
 		Assert.Equal(1, saved.Count(c => c == 'K'));
 		Assert.Equal(5, saved.Count(c => c == '*'));
 		Assert.Equal("O ##                O", saved.Substring(7 * 21, 21));
-		Assert.Equal(saved.Substring(7 * 21, 21), room()[8]);
+		Assert.Equal(saved.Substring(7 * 21, 21), room()[8].Replace('!', ' ').Replace('?', ' ')); // the room adds its missing entry and exit at random
 	}
 
 	[Fact]
