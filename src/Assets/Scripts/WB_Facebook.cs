@@ -28,6 +28,8 @@ public class WB_Facebook : MonoBehaviour {
 	public void checkForLogin() {
 		// force a login
 		if(!SPFacebook.instance.IsLoggedIn) {
+			removeEventListeners();
+			addEventListeners();
 			SPFacebook.instance.Login("email,publish_actions");
 		}
 	}
