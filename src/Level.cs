@@ -98,7 +98,7 @@ public class Level : MonoBehaviour
 			}
 		}
 
-		int sizeOption = Random.Range(0,10);
+		int sizeOption = Random.Range(0,11);
 
 		string topRowAndSegment1 = joinLargeSegments(generateSideWall(true, spikeChance).ToCharArray(), selectRandomSegment(sizeOption),
 		                                             generateSideWall(false, spikeChance).ToCharArray());

@@ -18,7 +18,7 @@ public class SetHelpImage : MonoBehaviour {
 			
 			int numPics = helpImages.Length;
 			
-			int index = Random.Range(1, numPics - 1);
+			int index = Random.Range(1, numPics);
 			
 			texture = helpImages[index];
 			

@@ -68,6 +68,7 @@ public class Paddle : MonoBehaviour {
 		if (!paddleDrawing) {
 			paddleAnchor1 = pos;
 			paddleDrawing = true;
+			paddleDrawSoundInstantiated.Play();
 			gameObject.transform.position = pos;
 		}
 		paddleAnchor2 = pos;

@@ -7,6 +7,6 @@ public class Positioner : MonoBehaviour {
 	public bool screenToWorld = true;
 	
 	void Start () {
-		gameObject.transform.position = Globals.levelGridPosition(xPos, yPos, zPos, true);
+		gameObject.transform.position = Globals.levelGridPosition(xPos, yPos, zPos, screenToWorld);
 	}
 }

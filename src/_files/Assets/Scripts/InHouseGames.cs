@@ -7,6 +7,8 @@ public class InHouseGames : PaginationSetup
 	public GUITexture adImage;
 	public GameObject downloadButton;
 	public GUIText adTitle;
+	private WWW adImageRequest;
+	private Texture2D adTexture;
 
 	private void OnEnable()
 	{
@@ -87,6 +89,7 @@ public class InHouseGames : PaginationSetup
 			component3.callbackURL = component.getCallbackURL();
 			this.adTitle.text = component.getTitle();
 			WWW request = new WWW(component.getImageURL());
+			this.adImageRequest = request;
 			base.StartCoroutine(this.setAdImage(request));
 		}
 	}
@@ -94,8 +97,17 @@ public class InHouseGames : PaginationSetup
 	public IEnumerator setAdImage(WWW request)
 	{
 		yield return request;
+		if (request != this.adImageRequest)
+		{
+			yield break;
+		}
 		Texture2D downloadedTexture = new Texture2D(512, 512, TextureFormat.ARGB32, false);
 		request.LoadImageIntoTexture(downloadedTexture);
+		if (this.adTexture != null)
+		{
+			Object.Destroy(this.adTexture);
+		}
+		this.adTexture = downloadedTexture;
 		this.adImage.texture = downloadedTexture;
 		yield break;
 	}
