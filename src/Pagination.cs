@@ -57,8 +57,8 @@ public class Pagination : MonoBehaviour
 
 	private void setCurrentPage(int page)
 	{
-		currentPage = Mathf.Max(0, Mathf.Min(page, numberOfPages()-1));
-		setPageDisplay();
+		currentPage = page;
+		incrementPage(0); //keeps the page inside the content
 	}
 
 	private void setElements(GameObject[] elements)

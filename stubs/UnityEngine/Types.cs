@@ -109,7 +109,6 @@ public static class Mathf {
 	public static int Abs(int i) { return Math.Abs(i); }
 	public static float Min(float a, float b) { return Math.Min(a, b); }
 	public static int Min(int a, int b) { return Math.Min(a, b); }
-	public static int Max(int a, int b) { return Math.Max(a, b); }
 	public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 	public static float PingPong(float t, float length) {
 		float m = t % (2 * length);
