@@ -47,10 +47,10 @@ public class AchievementIncrement : Achievement
 	public override void save(bool sendToExternal)
 	{
 		PersistentStorage.saveData(this.achievementKey(), this.currentCompletion);
-		bool flag = false;
+		bool notifyComplete = false;
 		if (this.notified == "no" && this.isComplete())
 		{
-			flag = true;
+			notifyComplete = true;
 		}
 		if (sendToExternal)
 		{
@@ -68,23 +68,23 @@ public class AchievementIncrement : Achievement
 					GPAchievement achievement = GooglePlayManager.instance.GetAchievement(this.androidID);
 					if (achievement != null)
 					{
-						int num = achievement.currentSteps;
-						if (num < 0)
+						int currentSteps = achievement.currentSteps;
+						if (currentSteps < 0)
 						{
-							num = 0;
+							currentSteps = 0;
 						}
-						int incrementAmount = (int)this.currentCompletion - num;
+						int incrementAmount = (int)this.currentCompletion - currentSteps;
 						GooglePlayManager.instance.IncrementAchievementById(achievement.id, incrementAmount);
 					}
 				}
-				if (flag)
+				if (notifyComplete)
 				{
 					GooglePlayManager.instance.revealAchievement(this.androidID);
 				}
 			}
 			else if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
-				GameCenterManager.submitAchievement(this.getCompletionPercentage() * 100f, this.achievementID, flag);
+				GameCenterManager.submitAchievement(this.getCompletionPercentage() * 100f, this.achievementID, notifyComplete);
 			}
 		}
 	}

@@ -13,7 +13,7 @@ public class AchievementManager : MonoBehaviour
 	private void Start()
 	{
 		this.loadAll();
-		if (!AchievementManager.isLoaded)
+		if (!isLoaded)
 		{
 			this.loadExternalService();
 		}
@@ -26,29 +26,29 @@ public class AchievementManager : MonoBehaviour
 		{
 			AndroidNativeSettings.Instance.EnableGamesAPI = true;
 			GooglePlayConnection.instance.connect();
-			GooglePlayConnection.instance.addEventListener("player_connected", new EventHandlerFunction(AchievementManager.setExternalServiceAuthenticated));
-			GooglePlayConnection.instance.addEventListener("player_disconnected", new EventHandlerFunction(AchievementManager.setExternalServiceNotAuthenticated));
+			GooglePlayConnection.instance.addEventListener("player_connected", new EventHandlerFunction(setExternalServiceAuthenticated));
+			GooglePlayConnection.instance.addEventListener("player_disconnected", new EventHandlerFunction(setExternalServiceNotAuthenticated));
 		}
 		else if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			GameCenterManager.init();
-			GameCenterManager.dispatcher.addEventListener("game_center_player_authenticated", new EventHandlerFunction(AchievementManager.setExternalServiceAuthenticated));
+			GameCenterManager.dispatcher.addEventListener("game_center_player_authenticated", new EventHandlerFunction(setExternalServiceAuthenticated));
 			GameCenterManager.dispatcher.addEventListener("game_center_achievements_loaded", new EventHandlerFunction(this.loadExternalAchievements));
 		}
 	}
 
 	private void OnDestroy()
 	{
-		GooglePlayConnection.instance.removeEventListener("player_connected", new EventHandlerFunction(AchievementManager.setExternalServiceAuthenticated));
-		GooglePlayConnection.instance.removeEventListener("player_disconnected", new EventHandlerFunction(AchievementManager.setExternalServiceNotAuthenticated));
-		GameCenterManager.dispatcher.removeEventListener("game_center_player_authenticated", new EventHandlerFunction(AchievementManager.setExternalServiceAuthenticated));
+		GooglePlayConnection.instance.removeEventListener("player_connected", new EventHandlerFunction(setExternalServiceAuthenticated));
+		GooglePlayConnection.instance.removeEventListener("player_disconnected", new EventHandlerFunction(setExternalServiceNotAuthenticated));
+		GameCenterManager.dispatcher.removeEventListener("game_center_player_authenticated", new EventHandlerFunction(setExternalServiceAuthenticated));
 		GameCenterManager.dispatcher.removeEventListener("game_center_achievements_loaded", new EventHandlerFunction(this.loadExternalAchievements));
 	}
 
 	private static void setExternalServiceAuthenticated()
 	{
 		Globals.externalGameCenterAvailable = true;
-		AchievementManager.isLoaded = true;
+		isLoaded = true;
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			GooglePlayManager.instance.LoadAchievements();
@@ -57,12 +57,12 @@ public class AchievementManager : MonoBehaviour
 
 	private static void setExternalServiceNotAuthenticated()
 	{
-		if (AchievementManager.notifyGameCenterIsUnavailable != null)
+		if (notifyGameCenterIsUnavailable != null)
 		{
-			AchievementManager.notifyGameCenterIsUnavailable();
+			notifyGameCenterIsUnavailable();
 		}
 		Globals.externalGameCenterAvailable = false;
-		AchievementManager.isLoaded = false;
+		isLoaded = false;
 	}
 
 	private void registerExternalAchievements()
@@ -113,9 +113,9 @@ public class AchievementManager : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			foreach (AchievementTemplate current in GameCenterManager.achievements)
+			foreach (AchievementTemplate template in GameCenterManager.achievements)
 			{
-				this.achievements[current.id].loadFromExternal(current.progress);
+				this.achievements[template.id].loadFromExternal(template.progress);
 			}
 		}
 	}
@@ -241,30 +241,30 @@ public class AchievementManager : MonoBehaviour
 		{
 			return;
 		}
-		int num = 5;
-		for (int i = 1; i <= 40; i++)
+		int fewestStars = 5;
+		for (int i = 1; i <= Globals.maxLevel; i++)
 		{
-			num = Mathf.Min(Globals.getStarsEarnedForLevel(i), num);
-			if (num < 1)
+			fewestStars = Mathf.Min(Globals.getStarsEarnedForLevel(i), fewestStars);
+			if (fewestStars < 1)
 			{
 				break;
 			}
 		}
-		for (int j = 1; j <= num; j++)
+		for (int j = 1; j <= fewestStars; j++)
 		{
 			this.setAchievementEarned(j + "_star_earned");
 		}
-		foreach (KeyValuePair<string, Achievement> current in this.achievements)
+		foreach (KeyValuePair<string, Achievement> entry in this.achievements)
 		{
-			current.Value.save(Globals.externalGameCenterAvailable);
+			entry.Value.save(Globals.externalGameCenterAvailable);
 		}
 	}
 
 	public void resetAll()
 	{
-		foreach (KeyValuePair<string, Achievement> current in this.achievements)
+		foreach (KeyValuePair<string, Achievement> entry in this.achievements)
 		{
-			current.Value.reset();
+			entry.Value.reset();
 		}
 		if (Application.platform == RuntimePlatform.Android)
 		{

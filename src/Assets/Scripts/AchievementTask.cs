@@ -48,10 +48,10 @@ public class AchievementTask : Achievement
 	public override void save(bool sendToExternal)
 	{
 		PersistentStorage.saveData(this.achievementKey(), this.completion, false);
-		bool flag = false;
+		bool notifyComplete = false;
 		if (this.notified == "no" && this.isComplete())
 		{
-			flag = true;
+			notifyComplete = true;
 		}
 		if (sendToExternal)
 		{
@@ -61,7 +61,7 @@ public class AchievementTask : Achievement
 				if (achievement != null && this.isComplete())
 				{
 					GooglePlayManager.instance.UnlockAchievementById(achievement.id);
-					if (flag)
+					if (notifyComplete)
 					{
 						GooglePlayManager.instance.revealAchievement(achievement.id);
 					}
@@ -69,7 +69,7 @@ public class AchievementTask : Achievement
 			}
 			else if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
-				GameCenterManager.submitAchievement(this.getCompletionPercentage() * 100f, this.achievementID, flag);
+				GameCenterManager.submitAchievement(this.getCompletionPercentage() * 100f, this.achievementID, notifyComplete);
 			}
 		}
 	}

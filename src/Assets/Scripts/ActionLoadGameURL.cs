@@ -14,13 +14,12 @@ public class ActionLoadGameURL : MonoBehaviour
 	public void performAction()
 	{
 		WWW request = new WWW(this.callbackURL);
-		base.StartCoroutine(this.handleCallback(request));
+		StartCoroutine(this.handleCallback(request));
 		Application.OpenURL(this.url);
 	}
 
 	public IEnumerator handleCallback(WWW request)
 	{
 		yield return request;
-		yield break;
 	}
 }

@@ -10,9 +10,9 @@ public class ChangePage : MonoBehaviour
 
 	public void OnMouseUp()
 	{
-		if (ChangePage.incrementPage != null)
+		if (incrementPage != null)
 		{
-			ChangePage.incrementPage(this.pageIncrement);
+			incrementPage(this.pageIncrement);
 		}
 	}
 }

@@ -24,7 +24,7 @@ public class Chest : MonoBehaviour
 		if (!this.invulnerable && Time.time - this.timePressed > this.regenerationSeconds)
 		{
 			this.setInvulnerable(true);
-			AudioSource.PlayClipAtPoint(this.lockedSound, base.gameObject.transform.position);
+			AudioSource.PlayClipAtPoint(this.lockedSound, gameObject.transform.position);
 		}
 	}
 
@@ -35,24 +35,24 @@ public class Chest : MonoBehaviour
 			return;
 		}
 		this.invulnerable = invulnerable;
-		Destructible destructible = (Destructible)base.GetComponent("Destructible");
+		Destructible destructible = (Destructible)GetComponent("Destructible");
 		destructible.setInvulnerable(invulnerable);
-		SpriteRenderer component = base.GetComponent<SpriteRenderer>();
+		SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 		if (invulnerable)
 		{
-			component.sprite = this.invulnerableSprite;
+			spriteRenderer.sprite = this.invulnerableSprite;
 		}
 		else
 		{
-			component.sprite = this.vulnerableSprite;
+			spriteRenderer.sprite = this.vulnerableSprite;
 		}
 		if (invulnerable)
 		{
-			AudioSource.PlayClipAtPoint(this.lockedSound, base.gameObject.transform.position);
+			AudioSource.PlayClipAtPoint(this.lockedSound, gameObject.transform.position);
 		}
 		else
 		{
-			AudioSource.PlayClipAtPoint(this.unlockedSound, base.gameObject.transform.position);
+			AudioSource.PlayClipAtPoint(this.unlockedSound, gameObject.transform.position);
 		}
 	}
 }

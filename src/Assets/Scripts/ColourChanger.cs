@@ -16,11 +16,11 @@ public class ColourChanger : MonoBehaviour
 
 	private void updateColour(int hitsLeft)
 	{
-		int num = this.colours.Length - hitsLeft;
-		if (num >= 0 && num < this.colours.Length)
+		int colourIndex = this.colours.Length - hitsLeft;
+		if (colourIndex >= 0 && colourIndex < this.colours.Length)
 		{
-			SpriteRenderer component = (SpriteRenderer)base.gameObject.GetComponent("SpriteRenderer");
-			component.material.color = this.colours[num];
+			SpriteRenderer spriteRenderer = (SpriteRenderer)gameObject.GetComponent("SpriteRenderer");
+			spriteRenderer.material.color = this.colours[colourIndex];
 		}
 	}
 }

@@ -27,24 +27,17 @@ public class InHouseGames : PaginationSetup
 
 	public void getAds()
 	{
-		string text = "web";
+		string platform = "web";
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			text = "android";
+			platform = "android";
 		}
 		else if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			text = "ios";
+			platform = "ios";
 		}
-		WWW www = new WWW(string.Concat(new string[]
-		{
-			InHouseGamesConfig.getBaseURL(),
-			"/api/game_ads?game_key=",
-			InHouseGamesConfig.gameKey,
-			"&platform=",
-			text
-		}));
-		base.StartCoroutine(this.WaitForAds(www));
+		WWW www = new WWW(InHouseGamesConfig.getBaseURL() + "/api/game_ads?game_key=" + InHouseGamesConfig.gameKey + "&platform=" + platform);
+		StartCoroutine(this.WaitForAds(www));
 	}
 
 	public IEnumerator WaitForAds(WWW www)
@@ -73,24 +66,23 @@ public class InHouseGames : PaginationSetup
 			yield break;
 		}
 		Debug.Log(www.error);
-		yield break;
 	}
 
 	private void handleAdChange(int page, GameObject currentElement)
 	{
-		WSGameAdData component = currentElement.GetComponent<WSGameAdData>();
-		if (component != null)
+		WSGameAdData gameAdData = currentElement.GetComponent<WSGameAdData>();
+		if (gameAdData != null)
 		{
-			ActionLoadGameURL component2 = this.downloadButton.GetComponent<ActionLoadGameURL>();
-			component2.url = component.getDownloadURL();
-			component2.callbackURL = component.getCallbackURL();
-			ActionLoadGameURL component3 = this.adImage.GetComponent<ActionLoadGameURL>();
-			component3.url = component.getDownloadURL();
-			component3.callbackURL = component.getCallbackURL();
-			this.adTitle.text = component.getTitle();
-			WWW request = new WWW(component.getImageURL());
+			ActionLoadGameURL downloadAction = this.downloadButton.GetComponent<ActionLoadGameURL>();
+			downloadAction.url = gameAdData.getDownloadURL();
+			downloadAction.callbackURL = gameAdData.getCallbackURL();
+			ActionLoadGameURL imageAction = this.adImage.GetComponent<ActionLoadGameURL>();
+			imageAction.url = gameAdData.getDownloadURL();
+			imageAction.callbackURL = gameAdData.getCallbackURL();
+			this.adTitle.text = gameAdData.getTitle();
+			WWW request = new WWW(gameAdData.getImageURL());
 			this.adImageRequest = request;
-			base.StartCoroutine(this.setAdImage(request));
+			StartCoroutine(this.setAdImage(request));
 		}
 	}
 
@@ -109,6 +101,5 @@ public class InHouseGames : PaginationSetup
 		}
 		this.adTexture = downloadedTexture;
 		this.adImage.texture = downloadedTexture;
-		yield break;
 	}
 }

@@ -8,17 +8,17 @@ public class InterstitialAdvertisement : MonoBehaviour
 
 	private void Start()
 	{
-		int num = PersistentStorage.loadData("int_ad_count", 0);
-		if (num > 1)
+		int adCount = PersistentStorage.loadData("int_ad_count", 0);
+		if (adCount > 1)
 		{
 			if (!Globals.isPaidFor())
 			{
 				GoogleMobileAd.Init();
 				GoogleMobileAd.StartInterstitialAd();
 			}
-			num = 0;
+			adCount = 0;
 		}
-		InterstitialAdvertisement.setCounter(num + 1);
+		setCounter(adCount + 1);
 	}
 
 	public static void setCounter(int counter = 5)

@@ -24,13 +24,13 @@ public class WB_Twitter : MonoBehaviour
 
 	public void continueSharing(string service, int sharedRoomID, string title)
 	{
-		if (service == "twitter")
+		if (service == TWITTER)
 		{
 			this.sharedRoomID = sharedRoomID;
 			this.title = title;
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
-				base.StartCoroutine("iOSTwitterPost");
+				StartCoroutine("iOSTwitterPost");
 			}
 			else
 			{
@@ -48,13 +48,13 @@ public class WB_Twitter : MonoBehaviour
 	{
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			base.StartCoroutine("androidTwitterPost");
+			StartCoroutine("androidTwitterPost");
 		}
 	}
 
 	public IEnumerator androidTwitterPost()
 	{
-		WWW www = new WWW(WB_Twitter.baseURL + "/room_img/" + this.sharedRoomID + "_full.png");
+		WWW www = new WWW(baseURL + "/room_img/" + this.sharedRoomID + "_full.png");
 		yield return www;
 		Texture2D roomImg = www.texture;
 		this.title = this.title.ToUpper();
@@ -63,14 +63,13 @@ public class WB_Twitter : MonoBehaviour
 		{
 			linkCaption = "This room in Winkel Ball is great, you should play it too!";
 		}
-		AndroidSocialGate.StartShareIntent("Post to Twitter", linkCaption + " " + WB_Twitter.baseURL + "/room/" + this.sharedRoomID, roomImg, "twi");
-		WB_Twitter.notifyOfConnectionAndClose("Ready to Post");
-		yield break;
+		AndroidSocialGate.StartShareIntent("Post to Twitter", linkCaption + " " + baseURL + "/room/" + this.sharedRoomID, roomImg, "twi");
+		notifyOfConnectionAndClose("Ready to Post");
 	}
 
 	public IEnumerator iOSTwitterPost()
 	{
-		WWW www = new WWW(WB_Twitter.baseURL + "/room_img/" + this.sharedRoomID + "_full.png");
+		WWW www = new WWW(baseURL + "/room_img/" + this.sharedRoomID + "_full.png");
 		yield return www;
 		Texture2D roomImg = www.texture;
 		this.title = this.title.ToUpper();
@@ -79,7 +78,6 @@ public class WB_Twitter : MonoBehaviour
 		{
 			linkCaption = "This room in Winkel Ball is great, you should play it too!";
 		}
-		IOSSocialManager.instance.TwitterPost(linkCaption + " " + WB_Twitter.baseURL + "/room/" + this.sharedRoomID, roomImg);
-		yield break;
+		IOSSocialManager.instance.TwitterPost(linkCaption + " " + baseURL + "/room/" + this.sharedRoomID, roomImg);
 	}
 }

@@ -10,15 +10,15 @@ public class WinkelBallShare : MonoBehaviour
 	{
 		if (Globals.levelType != "built")
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
 	public void OnMouseUp()
 	{
-		if (WinkelBallShare.shareRoom != null)
+		if (shareRoom != null)
 		{
-			WinkelBallShare.shareRoom(BuilderGlobals.currentlySharingRoom);
+			shareRoom(BuilderGlobals.currentlySharingRoom);
 		}
 	}
 }
