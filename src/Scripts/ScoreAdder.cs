@@ -53,8 +53,8 @@ public class ScoreAdder : MonoBehaviour {
 	public void showPointToScreen(){
 		if (showPoints != null){
 		
-			GameObject gameObject = (GameObject) Instantiate(showPoints, Camera.main.WorldToViewportPoint(base.gameObject.transform.position), base.gameObject.transform.rotation);
-			GUIText refText3 = (GUIText) gameObject.GetComponent("GUIText");
+			GameObject pointsDisplay = (GameObject) Instantiate(showPoints, Camera.main.WorldToViewportPoint(gameObject.transform.position), gameObject.transform.rotation);
+			GUIText pointsText = (GUIText) pointsDisplay.GetComponent("GUIText");
 			
 			int multiplier = 1;
 			
@@ -63,9 +63,9 @@ public class ScoreAdder : MonoBehaviour {
 			}
 			
 			if (multiplier > 1){
-				refText3.text = "" + points + " x " + multiplier;
+				pointsText.text = "" + points + " x " + multiplier;
 			} else {
-				refText3.text = "" + points;
+				pointsText.text = "" + points;
 			}
 		}
 		

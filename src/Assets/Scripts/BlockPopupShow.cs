@@ -40,9 +40,9 @@ public class BlockPopupShow : MonoBehaviour {
 			if (tex) {
 				tex.texture = getBlock(BuilderGlobals.currentlySelectedChar).texture;
 			}
-			Transform t3 = this.transform.FindChild("SelectedBlockUnavailable");
-			if (t3 != null) {
-				t3.gameObject.SetActive(hasHitLimit());
+			Transform unavailableTransform = this.transform.FindChild("SelectedBlockUnavailable");
+			if (unavailableTransform != null) {
+				unavailableTransform.gameObject.SetActive(hasHitLimit());
 			}
 		}
 	}

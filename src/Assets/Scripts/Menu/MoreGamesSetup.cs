@@ -17,12 +17,12 @@ public class MoreGamesSetup : MonoBehaviour {
 		string bgString = backgroundSetupString();
 		
 		GameObject current = null;
-		for (int i1=0; i1 < Globals.xGrids; i1++) {
-			for (int j1=0; j1 < Globals.yGrids; j1++) {
-				int k1 = j1*Globals.xGrids + i1;
-				char c = bgString[k1];
+		for (int x=0; x < Globals.xGrids; x++) {
+			for (int y=0; y < Globals.yGrids; y++) {
+				int position = y*Globals.xGrids + x;
+				char c = bgString[position];
 				if (components.TryGetValue(c, out current)) {
-					GameObject instantiatedObject = (GameObject) Instantiate(current,Globals.levelGridPosition(i1,j1, 1, true), current.transform.rotation);
+					GameObject instantiatedObject = (GameObject) Instantiate(current,Globals.levelGridPosition(x,y, 1, true), current.transform.rotation);
 					instantiatedObject.SetActive(true);
 				}
 			}

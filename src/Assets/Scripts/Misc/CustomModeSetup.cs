@@ -19,9 +19,9 @@ public class CustomModeSetup : MonoBehaviour {
 		Level level = (Level) GetComponent("Level");
 		Dictionary<char, GameObject> components = level.getComponentMap();
 		GameObject background = components['-'];
-		for (int i1=0; i1 < Globals.xGrids; i1++) {
-			for (int j1=0; j1 < Globals.yGrids; j1++) {
-				GameObject instantiatedObject = (GameObject) Instantiate(background, Globals.levelGridPosition(i1,j1, 1, true), background.transform.rotation);
+		for (int x=0; x < Globals.xGrids; x++) {
+			for (int y=0; y < Globals.yGrids; y++) {
+				GameObject instantiatedObject = (GameObject) Instantiate(background, Globals.levelGridPosition(x,y, 1, true), background.transform.rotation);
 				instantiatedObject.SetActive(true);
 			}
 		}

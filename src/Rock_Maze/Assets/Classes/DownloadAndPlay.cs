@@ -17,26 +17,26 @@ public class DownloadAndPlay : MonoBehaviour {
 		bool worked = false;
 		int newID = -1;
 		if (shareType == "room" && result != "false" && result.Length >= 294) {
-			string coded = result.Substring(0, 294);
-			string unCoded = result.Substring(294);
+			string roomString = result.Substring(0, 294);
+			string roomDetailString = result.Substring(294);
 			
 			int id = -1;
-			string containsWord = string.Empty;
+			string title = string.Empty;
 			int downloadedCount = 0;
 			
-			string[] strings = unCoded.Split('|');
-			if (strings.Length == 3) {
-				int.TryParse(strings[0], out id);
+			string[] roomDetails = roomDetailString.Split('|');
+			if (roomDetails.Length == 3) {
+				int.TryParse(roomDetails[0], out id);
 				if (id != sharedRoomID) {
 					return;
 				} else {
-					containsWord = strings[1];
-					int.TryParse(strings[2], out downloadedCount);
+					title = roomDetails[1];
+					int.TryParse(roomDetails[2], out downloadedCount);
 					
 					worked = true;
 					
 					newID = BuiltRooms.getNumberOfBuiltRooms(true) + 1;
-					BuiltRooms.saveRoomString(newID, coded, containsWord, true);
+					BuiltRooms.saveRoomString(newID, roomString, title, true);
 					BuiltRooms.setSharedRoomID (newID, sharedRoomID, true);
 					BuiltRooms.addToDownloadedRoomsList(id);
 				}

@@ -31,8 +31,7 @@ public class MySharesSetup : PaginationSetup {
 		
 	string backgroundSetupString() {
 		//empty blocks around outside to make things pretty
-		string level1 = "------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------";
-		return level1;
+		return "------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------------";
 	}
 
     void showLevelBackground() {
@@ -65,31 +64,31 @@ public class MySharesSetup : PaginationSetup {
 	void fillContent (string shareType, string result) {
 		if (result != "false") {
  			if (shareType == "my_data") {
-				string[] strings = null;
+				string[] roomData = null;
                 int[] ids = null;
                 string[] titles = null;
                 int[] ratings = null;
 				int[] downloads = null;
 				
                 if (result != string.Empty) {
-                    strings = result.Split('&');
+                    roomData = result.Split('&');
                     
-                    ids = new int[strings.Length];
-                    titles = new string[strings.Length];
-                    ratings = new int[strings.Length];
-					downloads = new int[strings.Length];
+                    ids = new int[roomData.Length];
+                    titles = new string[roomData.Length];
+                    ratings = new int[roomData.Length];
+					downloads = new int[roomData.Length];
                     
-                    for (int i = 0; i < strings.Length; i++){
-                        string[] strArray = strings[i].Split('|');
+                    for (int i = 0; i < roomData.Length; i++){
+                        string[] thisRoomData = roomData[i].Split('|');
 						
-						if (strArray.Length != 4) {
+						if (thisRoomData.Length != 4) {
 							continue;
 						}
 						
-						int.TryParse(strArray[0], out ids[i]);
-                        titles[i] = strArray[1];
-                        int.TryParse(strArray[2], out ratings[i]);
-						int.TryParse(strArray[3], out downloads[i]);
+						int.TryParse(thisRoomData[0], out ids[i]);
+                        titles[i] = thisRoomData[1];
+                        int.TryParse(thisRoomData[2], out ratings[i]);
+						int.TryParse(thisRoomData[3], out downloads[i]);
                     }
                 }
 				
@@ -103,17 +102,17 @@ public class MySharesSetup : PaginationSetup {
 			return;
 		}
 		
-		int lastPage = 1;
-		setThisPerPage(lastPage);
+		int numPerPage = 1;
+		setThisPerPage(numPerPage);
 		
-        float xButtonStep = 0.2f;
-        float yButtonStep = 0.4f;
+        float xBase = 0.2f;
+        float yBase = 0.4f;
         
         int levelSetLength = ids.Length;
         GameObject[] objects = new GameObject[levelSetLength];
         
         float x = 0.5f;
-        float y = yButtonStep;
+        float y = yBase;
 		
 		Transform tempTransform = null;
 		GUIText roomText;
@@ -128,8 +127,8 @@ public class MySharesSetup : PaginationSetup {
             Vector3 buttonPosition = new Vector3(x, y, 0);
             thisButton = Instantiate(roomSelectButton, buttonPosition, Quaternion.identity) as GameObject;
 			
-			ExternalRoomID select = thisButton.GetComponent<ExternalRoomID>();
-			select.externalRoomID = ids[i];
+			ExternalRoomID externalRoomID = thisButton.GetComponent<ExternalRoomID>();
+			externalRoomID.externalRoomID = ids[i];
 			
             tempTransform = thisButton.transform.FindChild("BuildRoomTitleText");
             roomText = (GUIText)tempTransform.GetComponent("GUIText");
