@@ -120,19 +120,19 @@ public class Level : MonoBehaviour
 		{
 			for(int i = 0; i < resultChars.Length; i ++)
 			{
-				if(i%21 == 0)
+				if(i%Globals.xGrids == 0)
 				{
 					continue;
 				}
-				if((i+1)%21 == 0)
+				if((i+1)%Globals.xGrids == 0)
 				{
 					continue;
 				}
-				if((i/21) == 1)
+				if((i/Globals.xGrids) == 1)
 				{
 					continue;
 				}
-				if((i/21) == 14)
+				if((i/Globals.xGrids) == 14)
 				{
 					continue;
 				}

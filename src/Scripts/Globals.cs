@@ -103,7 +103,7 @@ public static class Globals {
 			
 			if(modifier != 0)
 			{
-				gridOffsetX = (float)(gridPixelsX * offsetModifier / 2f);
+				gridOffsetX = gridPixelsX * offsetModifier / 2f;
 			}
 			else
 			{

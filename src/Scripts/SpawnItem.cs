@@ -39,8 +39,8 @@ public class SpawnItem : MonoBehaviour {
 			
 			o.AddComponent("DestroyOnQuit");
 			
-			Collider2D itemColl = (Collider2D) GetComponent<Collider2D>();
-			Collider2D spawnedColl = (Collider2D) o.GetComponent<Collider2D>();
+			Collider2D itemColl = GetComponent<Collider2D>();
+			Collider2D spawnedColl = o.GetComponent<Collider2D>();
 			
 			spawnedColl.isTrigger = itemColl.isTrigger;
 			

@@ -74,8 +74,8 @@ public class AchievementDisplaySetup : PaginationSetup
 		
 		foreach (KeyValuePair<string, Achievement> keyValPair in achievementHash) {
 
-			pageNumber = achievementNumber / 5;
-			innerIterator = achievementNumber % 5; //this will still go for the number of zones, and prevent disappearing images
+			pageNumber = achievementNumber / thisPerPage;
+			innerIterator = achievementNumber % thisPerPage; //this will still go for the number of zones, and prevent disappearing images
 
 			Vector3 position = new Vector3(0.5f, (1.0f - verInset) - (verZone * innerIterator + verInset), 0);
 			                               

@@ -83,8 +83,8 @@ public class PreviewCreator : MonoBehaviour {
 	}
 	
 	private void addComponent (string resourceName, char index) {
-		Texture text = Resources.Load<Texture>(resourceName);
-		components.Add(index, text);
+		Texture texture = Resources.Load<Texture>(resourceName);
+		components.Add(index, texture);
 	}
 
 	private void showRoomPreviewFromExternal (string type, string result) {
@@ -157,8 +157,8 @@ public class PreviewCreator : MonoBehaviour {
 		int x = 0;
 		int y = 0;
 		for (int i=0; i<roomString.Length; i++) {
-			x = i % 21;
-			y = i / 21;
+			x = i % Globals.xGrids;
+			y = i / Globals.xGrids;
 			char c = roomString[i];
 			if (idMap.TryGetValue(c, out texture)) {		
 				GUITexture gui = GameObject.Instantiate(blockPrefab,

@@ -200,8 +200,8 @@ public class LevelBuilder : MonoBehaviour {
 	
 	string getRoomString (){
 		string roomString = string.Empty;
-		if (levelObjects.Length > 21) {
-			for (int i = 21; i < levelObjects.Length - 21; i++) {
+		if (levelObjects.Length > Globals.xGrids) {
+			for (int i = Globals.xGrids; i < levelObjects.Length - Globals.xGrids; i++) {
 				BlockSelection block = levelObjects[i].GetComponent<BlockSelection>();
 				roomString += block.getCurrentBlock();
 			}
