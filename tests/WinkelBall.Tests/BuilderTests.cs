@@ -13,7 +13,7 @@ public class BuilderTests : GameTest {
 	}
 
 	[Fact]
-	public void J8_BuildWithinTheLimitsNameSaveAndPlay() {
+	public void BuildWithinTheLimitsNameSaveAndPlay() {
 		play("click LoadBuildButton", "click NewRoom", "click Blocks/key", "wait 0.2");
 		paint(3, 3);
 		paint(4, 3);
@@ -39,7 +39,7 @@ public class BuilderTests : GameTest {
 	}
 
 	[Fact]
-	public void J9_MyRoomsListPlayEditAndDelete() {
+	public void MyRoomsListPlayEditAndDelete() {
 		string blank = BuiltRooms.getRoomString(1);
 		string[] titles = { "Boulder Dash", "Mud Bath", "Spike Alley" };
 		for (int i = 0; i < 3; i++) BuiltRooms.saveRoomString(i + 1, blank.Remove(30, 1).Insert(30, "" + "#BX"[i]), titles[i]);

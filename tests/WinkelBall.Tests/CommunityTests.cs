@@ -42,7 +42,7 @@ public class CommunityTests : GameTest {
 	}
 
 	[Fact]
-	public void J10_ShareFromTheBuilderAndTheRoomListWithItsLinks() {
+	public void ShareFromTheBuilderAndTheRoomListWithItsLinks() {
 		BuiltRooms.saveRoomString(1, blank.Replace(' ', '#'), "Mud Bath");
 		play("click LoadBuildButton", "click EditText", "click ShareButton");
 		Assert.Equal(blank.Replace(' ', '#'), get("/api/get_room_preview?id=1"));
@@ -59,7 +59,7 @@ public class CommunityTests : GameTest {
 	}
 
 	[Fact]
-	public void J11_TopListsSearchRandomAndDownloadToPlay() {
+	public void TopListsSearchRandomAndDownloadToPlay() {
 		shareRoom("Boulder Dash", 'B');
 		shareRoom("Mud Bath", '#');
 		get("/api/get_room?id=2");
@@ -83,7 +83,7 @@ public class CommunityTests : GameTest {
 	}
 
 	[Fact]
-	public void J12_RateUpdateMySharesRestoreAndLinks() {
+	public void RateUpdateMySharesRestoreAndLinks() {
 		shareRoom("Boulder Dash", 'B');
 		Assert.DoesNotContain("Updating...", play("click LoadCommunityOptionsButton", "click LoadMyDownloadsButton", "click UpdateDownloadedRooms"));
 		play("click MainMenuButton", "click MainMenuButton", "open winkelball://download_room?id=1");
@@ -111,7 +111,7 @@ public class CommunityTests : GameTest {
 	}
 
 	[Fact]
-	public void J13_MoreGamesArePagedAndDownloadOpensTheGame() {
+	public void MoreGamesArePagedAndDownloadOpensTheGame() {
 		Assert.Contains("Rock Maze\n", play("click MoreGamesButton"));
 		Assert.Contains("Brick Breaker\n", play("click NextPage"));
 		play("click Download");

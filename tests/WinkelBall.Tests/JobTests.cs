@@ -10,7 +10,7 @@ public class JobTests : GameTest {
 	static readonly string[] winRoomOne = { "hit 10 8", "hit 10 3", "hit 19 8" };
 
 	[Fact]
-	public void J1_MainMenuDrawsLaunchesTogglesAndLoadsEachScene() {
+	public void MainMenuDrawsLaunchesTogglesAndLoadsEachScene() {
 		string menu = play();
 		Assert.Contains("[Sound On]", menu);
 		Assert.True(Globals.ballActive);
@@ -32,7 +32,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J2_RoomsArePagedWithStarsAndPreviewAndTappingLoadsTheRoom() {
+	public void RoomsArePagedWithStarsAndPreviewAndTappingLoadsTheRoom() {
 		string first = play("click PlayRegularButton");
 		Assert.Contains("Room 1\n[0 stars]\n", first);
 		Assert.Contains("|O        #K#        O|", first);
@@ -45,7 +45,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J3_RoomOneIsBuiltFromItsStringAndWonByKeyAndDoor() {
+	public void RoomOneIsBuiltFromItsStringAndWonByKeyAndDoor() {
 		Assert.Contains("[Help 1]\n", play(startRoomOne.Take(2).ToArray()));
 		Assert.DoesNotContain("[Help 1]\n", play(startRoomOne.Skip(2).ToArray()));
 		string roomOne = new GameObject().AddComponent<Level>().getLevel(1);
@@ -56,7 +56,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J4_PauseStopsTimeAndTheMenusLoadTheirScenes() {
+	public void PauseStopsTimeAndTheMenusLoadTheirScenes() {
 		play(startRoomOne);
 		Assert.Contains("\n98\n", play("wait 2"));
 		Assert.Contains("Paused\nResume", play("click Pause", "wait 3"));
@@ -70,7 +70,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J5_EndlessDoorBuildsTheNextRoomAndLosingKeepsTheHighScore() {
+	public void EndlessDoorBuildsTheNextRoomAndLosingKeepsTheHighScore() {
 		Random.seed = 3;
 		play("click PlayEndlessButton", "click StartLevelButton", "press 500 300", "release");
 		takeKey();
@@ -87,7 +87,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J6_PracticeOptionsAreLockedByAchievementsAndHonouredByTheRoom() {
+	public void PracticeOptionsAreLockedByAchievementsAndHonouredByTheRoom() {
 		string setup = play("click LoadCustomSetupButton");
 		Assert.Contains("Spikes\n[on]\n", setup);
 		Assert.Contains("All Spikes\n[off]\n", play("click allSpikes"));
@@ -100,7 +100,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J7_AchievementsCountPlaySaveListAndReset() {
+	public void AchievementsCountPlaySaveListAndReset() {
 		play(startRoomOne);
 		play(winRoomOne);
 		string list = play("click MainMenuButton", "click AchievementsLoadButton");
@@ -111,7 +111,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J7_GameCenterProgressIsCountedInTheAchievementsSteps() {
+	public void GameCenterProgressIsCountedInTheAchievementsSteps() {
 		GameCenterManager.submitAchievement(50f, "share_rooms", false);
 		try {
 			Scenes.register();
@@ -128,7 +128,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J14_RemoveAdsAnswersUnpaidAndTheInterstitialComesEveryOtherRoom() {
+	public void RemoveAdsAnswersUnpaidAndTheInterstitialComesEveryOtherRoom() {
 		play("click RemoveAdsButton");
 		Assert.Contains("Message: Product Purchase Failed: 1 User canceled.", Host.log);
 		Assert.Contains("Remove Ads\n", Player.screen());
@@ -142,7 +142,7 @@ public class JobTests : GameTest {
 	}
 
 	[Fact]
-	public void J15_ProgressSurvivesARestart() {
+	public void ProgressSurvivesARestart() {
 		play(startRoomOne);
 		play(winRoomOne);
 		newRun();
