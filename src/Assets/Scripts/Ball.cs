@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Ball : MonoBehaviour {
 
-	private UnityEngine.Rigidbody2D rigidBody2D;
+	private Rigidbody2D rigidBody2D;
 	public GameObject destroyEffect;
 	public static event ballDestroyHandler destroyBall;
 	public static event destructibleTriggerHandler setDestructTrigger;
